@@ -371,7 +371,7 @@ namespace MySqlProvider
 
             // Resources referenced from epg_f_favorite are excluded, so favourites are never
             // offered for removal by this query.
-            string sql = "select resourceid,FILEPATH as fileurl,IMGPATH as imgurl from epg_r_resource where createtime > ?overDueTime and resourceid not in(select resourceid from epg_f_favorite)";
+            string sql = "select resourceid,FILEPATH as fileurl,IMGPATH as imgurl from epg_r_resource where createtime < ?overDueTime and resourceid not in(select resourceid from epg_f_favorite)";
 
             MySqlParameter[] mps = {   
 					new MySqlParameter("?overDueTime", MySqlDbType.DateTime)

@@ -54,6 +54,21 @@ namespace MySqlProvider.Tests
         }
 
         [Fact]
+        public void QueryOverDueResource_ListsOldResourcesThatAreNotFavourites()
+        {
+            CTResInfo old = AddResource(DateTime.Now.AddDays(-10));
+            CTResInfo fresh = AddResource(DateTime.Now);
+            CTResInfo oldFavourite = AddResource(DateTime.Now.AddDays(-10));
+            TestDb.Exec("insert into epg_f_favorite (resourceid) values (?p0)", oldFavourite.resourceid);
+
+            string[] ids = TestDb.Column(dao.queryOverDueResource(DateTime.Now.AddDays(-5)), "resourceid");
+            Assert.Contains(old.resourceid, ids);
+            Assert.DoesNotContain(fresh.resourceid, ids);
+            Assert.DoesNotContain(oldFavourite.resourceid, ids);
+            Assert.Null(dao.queryOverDueResource(DateTime.Now.AddMinutes(1)));
+        }
+
+        [Fact]
         public void GetClassIdByNode_NormalisesThePath()
         {
             string classid = TestDb.NewId();
