@@ -86,13 +86,12 @@ namespace MySqlProvider.Tests
             Assert.Equal(3, dao.UpdateLogFiled(" '" + a.RecordID + "', \"" + b.RecordID + "\",," + c.RecordID + ", ", filename, "md5-1"));
             Assert.Equal("1", StateOf(b));
 
-            DataRow[] files = dao.GetFileName().Tables[0].Select("FILENAME = '" + filename + "'");
-            Assert.Single(files);
-            Assert.Equal("md5-1", files[0]["FILEMD5"]);
+            Func<DataRow[]> files = () => dao.GetFileName().Tables[0].Select("FILENAME = '" + filename + "'");
+            Assert.Equal("md5-1", Assert.Single(files())["FILEMD5"]);
             Assert.Equal(new[] { a.LogMsg, b.LogMsg, c.LogMsg }, TestDb.Column(dao.GetLogByFileName(filename), "LogMsg"));
 
             Assert.Equal(3, dao.UpdateFileMd5(filename, "md5-2"));
-            Assert.Equal("md5-2", dao.GetFileName().Tables[0].Select("FILENAME = '" + filename + "'")[0]["FILEMD5"]);
+            Assert.Equal("md5-2", Assert.Single(files())["FILEMD5"]);
         }
 
         [Fact]

@@ -11,6 +11,7 @@ namespace MySqlProvider.Tests
     public class ProviderTests
     {
         const string Insert = "insert into epg_c_class (classid, classpath) values (?classid, 'p')";
+        const string Select = "select classpath from epg_c_class where classid = ?classid";
         const string Count = "select count(*) from epg_c_class where classid = ?classid";
 
         static MySqlParameter Id(string classid) => new MySqlParameter("?classid", classid);
@@ -22,12 +23,12 @@ namespace MySqlProvider.Tests
 
             Assert.Equal(1, Helper.ExecuteNonQuery(TestDb.ConnStr, CommandType.Text, Insert, Id(byString)));
             Assert.Equal(1L, Helper.ExecuteScalar(TestDb.ConnStr, CommandType.Text, Count, Id(byString)));
-            using (MySqlDataReader reader = Helper.ExecuteReader(TestDb.ConnStr, CommandType.Text, "select classpath from epg_c_class where classid = ?classid", Id(byString)))
+            using (MySqlDataReader reader = Helper.ExecuteReader(TestDb.ConnStr, CommandType.Text, Select, Id(byString)))
             {
                 Assert.True(reader.Read());
                 Assert.Equal("p", reader.GetString(0));
             }
-            Assert.Equal("p", Helper.ExecuteDataSet(TestDb.ConnStr, CommandType.Text, "select classpath from epg_c_class where classid = ?classid", Id(byString)).Tables[0].Rows[0][0]);
+            Assert.Equal("p", Helper.ExecuteDataSet(TestDb.ConnStr, CommandType.Text, Select, Id(byString)).Tables[0].Rows[0][0]);
 
             using (MySqlConnection conn = new MySqlConnection(TestDb.ConnStr))
             {
