@@ -44,7 +44,8 @@ namespace MySqlProvider.MySql
                         cmd.Parameters.Add(parm);
                 }
             }
-            catch { }
+            // A failed open or parameter is passed on, so the caller's catch reports the failure.
+            catch { throw; }
         }
 
         /// <summary>
