@@ -25,27 +25,22 @@ namespace MySqlProvider.MySql
         /// <param name="cmdParms"></param>
         private static void PrepareCommand(MySqlConnection conn, MySqlTransaction trans, MySqlCommand cmd, CommandType cmdType, string cmdText, MySqlParameter[] cmdParms)
         {
-            try
+            // Opens only a closed connection, so a caller's already open connection is reused
+            // as is.
+            if (conn.State != ConnectionState.Open) conn.Open();
+            cmd.Connection = conn;
+            cmd.CommandText = cmdText;
+            // Attaches the transaction only when one is given; otherwise the command runs
+            // outside any transaction.
+            if (trans != null) cmd.Transaction = trans;
+            cmd.CommandType = cmdType;
+            if (cmdParms != null)
             {
-                // Opens only a closed connection, so a caller's already open connection is reused
-                // as is.
-                if (conn.State != ConnectionState.Open) conn.Open();
-                cmd.Connection = conn;
-                cmd.CommandText = cmdText;
-                // Attaches the transaction only when one is given; otherwise the command runs
-                // outside any transaction.
-                if (trans != null) cmd.Transaction = trans;
-                cmd.CommandType = cmdType;
-                if (cmdParms != null)
-                {
-                    // Each parameter joins this command's collection; it is cleared after
-                    // execution so the same objects can be passed again.
-                    foreach (MySqlParameter parm in cmdParms)
-                        cmd.Parameters.Add(parm);
-                }
+                // Each parameter joins this command's collection; it is cleared after
+                // execution so the same objects can be passed again.
+                foreach (MySqlParameter parm in cmdParms)
+                    cmd.Parameters.Add(parm);
             }
-            // A failed open or parameter is passed on, so the caller's catch reports the failure.
-            catch { throw; }
         }
 
         /// <summary>
