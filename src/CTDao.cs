@@ -114,9 +114,7 @@ namespace MySqlProvider
             mps[8].Value = li.OperateUserID;
             mps[9].Value = li.OperateTime;
             mps[10].Value = li.CREATEMAN;
-            int i = MySqlProvider.MySql.MySqlProvider.ExecuteNonQuery(CONNSTR, CommandType.Text, mySql, mps);
-
-            return i;
+            return MySqlProvider.MySql.MySqlProvider.ExecuteNonQuery(CONNSTR, CommandType.Text, mySql, mps);
 
         }
 
@@ -150,19 +148,15 @@ namespace MySqlProvider
 					new MySqlParameter("?dt", MySqlDbType.VarChar)
 					};
             mps[0].Value = dt;
-            int rs = MySqlProvider.MySql.MySqlProvider.ExecuteNonQuery(CONNSTR, CommandType.Text, sql, mps);
-            return rs;
+            return MySqlProvider.MySql.MySqlProvider.ExecuteNonQuery(CONNSTR, CommandType.Text, sql, mps);
         }
 
         public DataSet getEquipList()
         {
 
             string mySql = "select distinct equipid from ct_c_loginfo";
-            DataSet ds = MySqlProvider.MySql.MySqlProvider.ExecuteDataSet(CONNSTR, CommandType.Text, mySql, null);
             // A null result is passed through unchanged; exceptions from the query are not caught.
-            if (ds == null)
-                return null;
-            return ds;
+            return MySqlProvider.MySql.MySqlProvider.ExecuteDataSet(CONNSTR, CommandType.Text, mySql, null);
         }
 
         public DataSet getLogMessageByEquipId(String equipId)
@@ -329,8 +323,7 @@ namespace MySqlProvider
                 idParam.Value = idList[n];
                 mps.Add(idParam);
             }
-            int rs = MySqlProvider.MySql.MySqlProvider.ExecuteNonQuery(CONNSTR, CommandType.Text, sql, mps.ToArray());
-            return rs;
+            return MySqlProvider.MySql.MySqlProvider.ExecuteNonQuery(CONNSTR, CommandType.Text, sql, mps.ToArray());
         }
         //更改FileMD5值
         public int UpdateFileMd5(string filename, string filemd5)
@@ -342,8 +335,7 @@ namespace MySqlProvider
 					};
             mps[0].Value = filemd5;
             mps[1].Value = filename;
-            int rs = MySqlProvider.MySql.MySqlProvider.ExecuteNonQuery(CONNSTR, CommandType.Text, sql, mps);
-            return rs;
+            return MySqlProvider.MySql.MySqlProvider.ExecuteNonQuery(CONNSTR, CommandType.Text, sql, mps);
         }
 
         //更改已经回传LOG
@@ -354,8 +346,7 @@ namespace MySqlProvider
 					new MySqlParameter("?filename", MySqlDbType.VarChar)
 					};
             mps[0].Value = filename;
-            int rs = MySqlProvider.MySql.MySqlProvider.ExecuteNonQuery(CONNSTR, CommandType.Text, sql, mps);
-            return rs;
+            return MySqlProvider.MySql.MySqlProvider.ExecuteNonQuery(CONNSTR, CommandType.Text, sql, mps);
         }
 
         /// <summary>
